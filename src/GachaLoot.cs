@@ -17,12 +17,12 @@ public class GachaLoot : IPlugin
 
     public void OnLoad()
     {
-        LoadCommandGachaLoot();
+        LoadCommands();
         Main.GachaLootManager.LoadConfig();
         Logger.Info("GachaLoot loaded");
     }
 
-    private void LoadCommandGachaLoot()
+    private void LoadCommands()
     {
         LoadCommand(typeof(Main.CommandGachaLoot));
         LoadCommand(typeof(Main.CommandGacha));
