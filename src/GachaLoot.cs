@@ -54,8 +54,8 @@ public class GachaLoot : IPlugin
             cmdMan.Commands.Remove(cmdInfo.Name);
             var instance = Activator.CreateInstance(type);
             // Types that do not implement ICommand are dropped, and the old entry stays removed.
-            if (instance is not ICommand) return;
-            cmdMan.Commands.Add(cmdInfo.Name, (instance as ICommand)!);
+            if (instance is not ICommand command) return;
+            cmdMan.Commands.Add(cmdInfo.Name, command);
             Logger.Info("Command /" + cmdInfo.Name + " instance replaced, but command info and aliases are not changed");
         }
     }
