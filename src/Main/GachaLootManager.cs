@@ -14,7 +14,7 @@ public class GachaLootConfig
     /// <summary>
     /// Top-level shape of GachaLootConfig.json; missing sections fall back to these defaults.
     /// </summary>
-    public GachaConfig GachaConfig { get; set; } = new GachaConfig()!;
+    public GachaConfig GachaConfig { get; set; } = new GachaConfig();
 }
 
 public class GachaConfig
@@ -23,8 +23,8 @@ public class GachaConfig
     /// Declared as the abstract base so Json.NET fills the existing default instance, which decides
     /// character versus weapon defaults.
     /// </summary>
-    public GachaItemConfig AvatarConfig { get; set; } = new GachaAvatarConfig()!;
-    public GachaItemConfig WeaponConfig { get; set; } = new GachaWeaponConfig()!;
+    public GachaItemConfig AvatarConfig { get; set; } = new GachaAvatarConfig();
+    public GachaItemConfig WeaponConfig { get; set; } = new GachaWeaponConfig();
 }
 
 public class GachaAvatarConfig : GachaItemConfig
