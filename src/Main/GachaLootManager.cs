@@ -112,13 +112,13 @@ public static class GachaLootManager
     private static void ApplyGachaConfig()
     {
         // validate data
-        int avatarSoftPityCount = Config.GachaConfig.AvatarConfig.PityPullCount.CoerceIn(0, 9999);
-        int avatarRateUpChance = Config.GachaConfig.AvatarConfig.FiveStarRate.CoerceIn(0, 1000);
-        int avatarEventChance = Config.GachaConfig.AvatarConfig.RateUpChance.CoerceIn(0, 100);
+        int avatarPityPullCount = Config.GachaConfig.AvatarConfig.PityPullCount.CoerceIn(0, 9999);
+        int avatarFiveStarRate = Config.GachaConfig.AvatarConfig.FiveStarRate.CoerceIn(0, 1000);
+        int avatarRateUpChance = Config.GachaConfig.AvatarConfig.RateUpChance.CoerceIn(0, 100);
 
-        int weaponSoftPityCount = Config.GachaConfig.WeaponConfig.PityPullCount.CoerceIn(0, 9999);
-        int weaponRateUpChance = Config.GachaConfig.WeaponConfig.FiveStarRate.CoerceIn(0, 1000);
-        int weaponEventChance = Config.GachaConfig.WeaponConfig.RateUpChance.CoerceIn(0, 100);
+        int weaponPityPullCount = Config.GachaConfig.WeaponConfig.PityPullCount.CoerceIn(0, 9999);
+        int weaponFiveStarRate = Config.GachaConfig.WeaponConfig.FiveStarRate.CoerceIn(0, 1000);
+        int weaponRateUpChance = Config.GachaConfig.WeaponConfig.RateUpChance.CoerceIn(0, 100);
 
         // Every banner is overwritten, so any per-banner values from the game data are lost.
         foreach (BannerConfig bannerConfig in GameData.BannersConfig.Banners)
@@ -126,15 +126,15 @@ public static class GachaLootManager
             // Light-Cone banner uses different configuration
             if (bannerConfig.GachaType == GachaTypeEnum.WeaponUp)
             {
-                bannerConfig.GetRateUpItem5Chance = weaponRateUpChance;
-                bannerConfig.MaxCount = weaponSoftPityCount;
-                bannerConfig.EventChance = weaponEventChance;
+                bannerConfig.GetRateUpItem5Chance = weaponFiveStarRate;
+                bannerConfig.MaxCount = weaponPityPullCount;
+                bannerConfig.EventChance = weaponRateUpChance;
             }
             else
             {
-                bannerConfig.GetRateUpItem5Chance = avatarRateUpChance;
-                bannerConfig.MaxCount = avatarSoftPityCount;
-                bannerConfig.EventChance = avatarEventChance;
+                bannerConfig.GetRateUpItem5Chance = avatarFiveStarRate;
+                bannerConfig.MaxCount = avatarPityPullCount;
+                bannerConfig.EventChance = avatarRateUpChance;
             }
         }
     }
