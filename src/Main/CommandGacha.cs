@@ -27,7 +27,7 @@ public class CommandGacha : ICommand
         }
 
         // Only these two material ids are ever removed; every other material is left untouched.
-        var idPool = "251,252".Split(",").ToList().ConvertAll(int.Parse).ToFrozenSet();
+        var idPool = new[] { 251, 252 }.ToFrozenSet();
 
         var items = im.Data.MaterialItems;
 
